@@ -55,6 +55,13 @@ public class AdsManager : MonoBehaviour
         RewardedReklamYukle();
     }
 
+    // RewardBasedVideoAd.Instance outlives the scene: a destroyed level's handlers must not answer the next level's ads.
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdClosed -= RewardedVideoDelegate;
+        RewardBasedVideoAd.Instance.OnAdRewarded -= RewardedVideoOdullendir;
+    }
+
     private void RewardedReklamYukle()
     {
         // With no unit id, nothing is loaded even in test mode. RewardedReklamHazirMi then stays

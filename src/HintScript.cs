@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using GoogleMobileAds.Api;
 using UnityEngine.SceneManagement;
@@ -73,5 +74,14 @@ public class HintScript : MonoBehaviour
     public void CloseWannaHint()
     {
         wannaHint.SetActive(false);
+    }
+
+    /// <summary>
+    /// Started once the offer panel is shown: finds its ShowHint button again, as Awake does.
+    /// </summary>
+    IEnumerator FindHintButton()
+    {
+        showHintButton = GameObject.Find("ShowHint").GetComponent<Button>();
+        yield return null;
     }
 }
