@@ -37,7 +37,13 @@ public static class Program
                 Tap(arg);
                 break;
             case "type":
-                Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<InputField>()).First(f => f != null).text += arg;
+                InputField field = Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<InputField>()).FirstOrDefault(f => f != null);
+                if (field == null)
+                {
+                    Console.WriteLine("No input field is shown.");
+                    break;
+                }
+                field.text += arg;
                 break;
             case "wait":
                 for (double n = Math.Round(double.Parse(arg, CultureInfo.InvariantCulture) * 1000 / Engine.stepMs); n > 0; n--)
