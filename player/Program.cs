@@ -37,7 +37,7 @@ public static class Program
                 Tap(arg);
                 break;
             case "type":
-                InputField field = Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<InputField>()).FirstOrDefault(f => f != null);
+                InputField field = UnityEngine.Object.FindObjectOfType<InputField>();
                 if (field == null)
                 {
                     Console.WriteLine("No input field is shown.");

@@ -18,6 +18,12 @@ namespace UnityEngine
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static string sceneToLoad;
 
+        // The components of every object active in the hierarchy, in the order the objects were made.
+        internal static IEnumerable<T> Shown<T>()
+        {
+            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
+        }
+
         // One frame: a pending scene load, Awake and Start where due, Update on every active behaviour, then the coroutines.
         public static void Frame()
         {
@@ -28,7 +34,7 @@ namespace UnityEngine
                 SceneManager.Load(sceneToLoad);
                 sceneToLoad = null;
             }
-            List<MonoBehaviour> live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> live = Shown<MonoBehaviour>().ToList();
             foreach (MonoBehaviour b in live.Where(b => !b.started))
             {
                 b.Awaken();
@@ -99,7 +105,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return Engine.Shown<T>().FirstOrDefault();
         }
     }
 
