@@ -29,12 +29,12 @@ public class SoundController : MonoBehaviour
         if (PlayerPrefs.GetInt("Muted", 0) == 0)
         {
             PlayerPrefs.SetInt("Muted", 1);
-            AudioListener.volume = 1.0f;
+            AudioListener.volume = 0.0f;
         }
         else
         {
             PlayerPrefs.SetInt("Muted", 0);
-            AudioListener.volume = 0.0f;
+            AudioListener.volume = 1.0f;
         }
 
     }
