@@ -6,14 +6,14 @@ using UnityEngine.UI;
 /// </summary>
 public class Cronometer : MonoBehaviour
 {
-    public static Cronometer instince;
+    public static Cronometer instance;
    public Text cronometer;
     private float time = 3;
 
     // Start is called before the first frame update
     void Start()
     {
-        instince = this;
+        instance = this;
     }
 
     // Update is called once per frame
