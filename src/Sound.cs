@@ -22,7 +22,7 @@ public class Sound : MonoBehaviour
     }
     public void PauseSounds()
     {
-        soundController.ToogleSound();
+        soundController.ToggleSound();
         UpdateIconAndVolume();
 
 

@@ -24,7 +24,7 @@ public class SoundController : MonoBehaviour
     /// Flips the saved Muted flag between 0 and 1. Sound.UpdateIconAndVolume then sets the actual
     /// volume from that flag.
     /// </summary>
-    public void ToogleSound()
+    public void ToggleSound()
     {
         if (PlayerPrefs.GetInt("Muted", 0) == 0)
         {
