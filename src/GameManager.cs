@@ -32,7 +32,7 @@ public class GameManager : MonoBehaviour
     public string currentLevel;
     public string nextLevel;
     public Image questionImage, hintImage, solutionImage;
-    public bool isHintActiveted = false;
+    public bool isHintActivated = false;
     public Scene scene;     //Şu anki sahne 
     [Header("-------------------------Level Setups---------------------")]
     public string trueAnswer; //Levelin doğru cevabı
@@ -187,7 +187,7 @@ public class GameManager : MonoBehaviour
     {
         hinter.SetActive(true);
         wannaHint.SetActive(false);
-        isHintActiveted = true;
+        isHintActivated = true;
 
     }
     public void CloseHint() //İpucu alanını kapatma
@@ -199,7 +199,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void ShowSolution() //Ana paneldeki çözümü göster butonu direkt olarak Hintdeki çözümü göster butonu
     {
-        if (isHintActiveted)
+        if (isHintActivated)
         {
             solutioner.SetActive(true);
             wannaHint.SetActive(false);
