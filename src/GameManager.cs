@@ -59,8 +59,7 @@ public class GameManager : MonoBehaviour
     public void ButtonPressed()
     {
         //Butona basılınca seçilen obje ismi playerAnswer stringine toplanır ve inputun text'i toplanan cevaba eşitlenir
-        string buttonValueGetter = EventSystem.current.currentSelectedGameObject.name; 
-        playerAnswer += buttonValueGetter;   
+        playerAnswer += EventSystem.current.currentSelectedGameObject.name;
         InputField.text = playerAnswer;
     }
     public void EnterAnswer()

@@ -23,8 +23,7 @@ public class HintScript : MonoBehaviour
     void Awake()
     {
 
-        GameObject adGO = GameObject.Find("Reklamci");
-        adsManager = adGO.GetComponent<AdsManager>();
+        adsManager = GameObject.Find("Reklamci").GetComponent<AdsManager>();
         showHintButton = GameObject.Find("ShowHint").GetComponent<Button>();
 
 
